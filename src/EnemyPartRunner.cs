@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Hit box on a runner zombie part; it scales damage and passes on head-shot state.
+/// </summary>
+public class EnemyPartRunner : MonoBehaviour
+{
+    public GameObject enemyBody;
+    private EnemyHealth enemyHealth;
+    private ZombieRunner zombieRunner;
+
+    public float damageMult;
+
+    private bool stagger;
+
+    public bool isHead;
+    // Start is called before the first frame update
+    void Start()
+    {
+        enemyHealth = enemyBody.GetComponent<EnemyHealth>();
+        zombieRunner = enemyBody.GetComponent<ZombieRunner>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void DamageRecive(float damageAmount,Vector3 hitPoint)
+    {
+
+        // damageMult scales the shot power before it is applied, so 1.5 turns a 20 point shot into
+        // 30.
+        damageAmount *= damageMult;
+
+        enemyHealth.TakeDamage(damageAmount,hitPoint);
+
+        // The health head-shot flag follows the latest hit, so a body shot clears it.
+        if (isHead)
+        {
+            zombieRunner.headShot = true;
+            enemyHealth.headShot = true;
+        }
+        else
+            enemyHealth.headShot = false;
+    }
+}
