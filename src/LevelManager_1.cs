@@ -4,9 +4,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Wins the level once maxEnemyOnLevel reaches 0 or below.
 /// </summary>
-public class LevelManager_1 : MonoBehaviour
+public class LevelManager_1 : LevelManager
 {
-    public int maxEnemyOnLevel;
     private int currentLevel;
     private int lastLevelReached;
     private float timer;

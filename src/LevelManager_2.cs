@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// Timed level lasting 60 seconds, with waves that start at 58, 45 and 30 seconds remaining. The
 /// level is won when the timer reaches 0.
 /// </summary>
-public class LevelManager_2 : MonoBehaviour
+public class LevelManager_2 : LevelManager
 {
 
     public Transform timerText;

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Runs level 3. Zombie waves spawn at fixed points of a sixty-second countdown, then progress is
 /// saved and the levels menu loads.
 /// </summary>
-public class LevelManager_3 : MonoBehaviour {
+public class LevelManager_3 : LevelManager {
 	public Transform timerText;
 
 	private float levelTimer;
