@@ -31,8 +31,9 @@ public class HitScreen : MonoBehaviour
             // second, so 0.3 takes about 6 seconds to clear.
             if (redScreenImage.color.a > 0)
             {
-                redScreenImage.color = redColor;
+                redColor = redScreenImage.color;
                 redColor.a -= 0.05f * Time.deltaTime;
+                redScreenImage.color = redColor;
             }
         }
         else

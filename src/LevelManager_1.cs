@@ -17,6 +17,7 @@ public class LevelManager_1 : LevelManager
 
         // Returns 0 when the key has never been saved.
         lastLevelReached = PlayerPrefs.GetInt("levelReached");
+        PlayerPrefs.SetInt("last level played", currentLevel);
 
         
     }
@@ -50,6 +51,7 @@ public class LevelManager_1 : LevelManager
         }
 
 
+        GameObject.Find("Player Manager").GetComponent<PlayerManager>().GetMoney(currentMoneyHave);
         SceneManager.LoadScene("Levels Menu");
 
 

@@ -45,6 +45,7 @@ public class LevelManager_2 : LevelManager
         
         currentLevel = 2;
         lastLevelReached = PlayerPrefs.GetInt("levelReached");
+        PlayerPrefs.SetInt("last level played", currentLevel);
 
     }
 
@@ -175,6 +176,7 @@ public class LevelManager_2 : LevelManager
         }
 
 
+        GameObject.Find("Player Manager").GetComponent<PlayerManager>().GetMoney(currentMoneyHave);
         SceneManager.LoadScene("Levels Menu");
 
 

@@ -51,6 +51,7 @@ public class LevelManager_3 : LevelManager {
 		// PlayerPrefs.GetInt returns 0 when the key was never saved. WinLevel compares against
 		// this copy taken at start.
 		lastLevelReached = PlayerPrefs.GetInt("levelReached");
+		PlayerPrefs.SetInt("last level played", currentLevel);
 	}
 
 	void Update () {
@@ -157,6 +158,7 @@ public class LevelManager_3 : LevelManager {
 
 		}
 
+		GameObject.Find("Player Manager").GetComponent<PlayerManager>().GetMoney(currentMoneyHave);
 		SceneManager.LoadScene("Levels Menu");
 	}
 
