@@ -7,6 +7,15 @@ public class MenuTests : GameTest
 {
     static string TextOf(string name) => Get<Text>(name).text;
 
+    /// <summary>The levels menu with its shop, opened with the given saved money.</summary>
+    static PlayerManager OpenShop(int money)
+    {
+        PlayerPrefs.SetInt("Money", money);
+        Load("Levels Menu");
+        Run("wait 0.1");
+        return Get<PlayerManager>("Player Manager");
+    }
+
     [Fact]
     public void StartMenuStartsTheGameRatesAndQuits()
     {
@@ -48,10 +57,7 @@ public class MenuTests : GameTest
     [Fact]
     public void ShopSellsEachKindOnceAndRefusesWhenMoneyIsShort()
     {
-        PlayerPrefs.SetInt("Money", 10000);
-        Load("Levels Menu");
-        Run("wait 0.1");
-        var shop = Get<PlayerManager>("Player Manager");
+        var shop = OpenShop(10000);
         int money = 10000;
         foreach (var (purchase, price, stat, text, shown, key) in new (string, int, Func<float>, string, string, string)[] {
             ("Purchase_FirePower", 100, () => shop.shootPower, "shootPower_text", "60", "shootPower"),
@@ -71,10 +77,9 @@ public class MenuTests : GameTest
             Assert.Equal(money.ToString(), TextOf("currentMoney_text"));
         }
 
-        PlayerPrefs.SetInt("Money", 50);
-        Load("Levels Menu");
-        Run("wait 0.1", "press \"Player Manager\" Purchase_ExplosivePower");
-        Assert.Equal(30, Get<PlayerManager>("Player Manager").molotovPower);
+        shop = OpenShop(50);
+        Run("press \"Player Manager\" Purchase_ExplosivePower");
+        Assert.Equal(30, shop.molotovPower);
         Assert.Equal(50, PlayerPrefs.GetInt("Money"));
         Assert.NotNull(GameObject.Find("refuse_SFX(Clone)"));
     }
@@ -82,10 +87,7 @@ public class MenuTests : GameTest
     [Fact]
     public void ShopPriceLadderClimbsToTheTopAndRefusesThere()
     {
-        PlayerPrefs.SetInt("Money", 10000);
-        Load("Levels Menu");
-        Run("wait 0.1");
-        var shop = Get<PlayerManager>("Player Manager");
+        var shop = OpenShop(10000);
         int money = 10000;
         foreach (var (price, power) in new[] { (100, 60), (300, 70), (600, 80), (1200, 90), (2400, 100) })
         {
@@ -105,11 +107,9 @@ public class MenuTests : GameTest
     [Fact]
     public void RateOfFireBoughtInAnEarlierVisitStillMatchesItsBranch()
     {
-        PlayerPrefs.SetInt("Money", 1000);
-        Load("Levels Menu");
-        Run("wait 0.1", "press \"Player Manager\" Purchase_RateOfFire");
-        Load("Levels Menu");
-        Run("wait 0.1");
+        OpenShop(1000);
+        Run("press \"Player Manager\" Purchase_RateOfFire");
+        OpenShop(PlayerPrefs.GetInt("Money"));
         Assert.Equal("350", TextOf("rateOfFireCost_text"));
         Run("press \"Player Manager\" Purchase_RateOfFire");
         Assert.Equal(0.6f, PlayerPrefs.GetFloat("rateOfFire"));
@@ -119,10 +119,9 @@ public class MenuTests : GameTest
     [Fact]
     public void ResetSavePutsTheKeysBackForTheNextAwake()
     {
-        PlayerPrefs.SetInt("Money", 10000);
         PlayerPrefs.SetInt("levelReached", 3);
-        Load("Levels Menu");
-        Run("wait 0.1", "press \"Player Manager\" Purchase_FirePower", "press \"Player Manager\" Purchase_Vest",
+        OpenShop(10000);
+        Run("press \"Player Manager\" Purchase_FirePower", "press \"Player Manager\" Purchase_Vest",
             "press \"Player Manager\" Purchase_RateOfFire", "press \"Player Manager\" RestGameSave");
         Assert.Equal(1, PlayerPrefs.GetInt("levelReached"));
         Assert.Equal(0, PlayerPrefs.GetInt("Money"));

@@ -76,7 +76,7 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         internal static IEnumerable<Collider> Colliders() =>
-            PlayerLoop.Live().SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled);
+            PlayerLoop.Live<Collider>().Where(c => c.enabled);
 
         public static bool Raycast(Ray ray) => Raycast(ray, out _, float.PositiveInfinity, ~0);
 
@@ -117,7 +117,7 @@ namespace UnityEngine
         /// rigidbody's collider with another collider, either of them a trigger.</summary>
         internal static void Step(float deltaTime)
         {
-            foreach (var body in PlayerLoop.Live().SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+            foreach (var body in PlayerLoop.Live<Rigidbody>())
             {
                 if (body.useGravity) body.velocity += gravity * deltaTime;
                 body.transform.position += body.velocity * deltaTime;

@@ -116,6 +116,8 @@ namespace UnityEngine
         /// <summary>The objects of the scene that are active, prefabs left out.</summary>
         public static IEnumerable<GameObject> Live() => scene.Where(o => !o.destroyed && o.activeInHierarchy).ToList();
 
+        internal static List<T> Live<T>() => Live().SelectMany(o => o.components.OfType<T>()).ToList();
+
         /// <summary>Keeps an object out of the scene: only copies of it wake up and run.</summary>
         public static T MarkPrefab<T>(T prefab) where T : Object
         {
@@ -156,7 +158,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Scripts() =>
-            Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+            Live<MonoBehaviour>().Where(s => s.enabled).ToList();
 
         /// <summary>One frame: Starts, physics, agents, Updates, OnGUI, then the destroys and a
         /// scene load that were asked for. The touches set for it are gone after it.</summary>
@@ -170,10 +172,10 @@ namespace UnityEngine
                 script.Call("Start");
             }
             Physics.Step(Time.deltaTime);
-            foreach (var agent in Live().SelectMany(o => o.components.OfType<AI.NavMeshAgent>()).Where(a => a.enabled))
+            foreach (var agent in Live<AI.NavMeshAgent>().Where(a => a.enabled))
                 agent.Move(Time.deltaTime);
             foreach (var script in Scripts().Where(s => s.started && !s.destroyed)) script.Call("Update");
-            foreach (var source in Live().SelectMany(o => o.components.OfType<AudioSource>())) source.Advance(seconds);
+            foreach (var source in Live<AudioSource>()) source.Advance(seconds);
             texturesDrawn = 0;
             foreach (var script in Scripts().Where(s => s.started)) script.Call("OnGUI");
             TexturesDrawn = texturesDrawn;
