@@ -211,6 +211,7 @@ public class LevelTests : GameTest
         for (int i = 0; i < 60 && PlayerLoop.sceneName == "Scene_05"; i++) Run("press \"Cross Hair\" ShootButton", "wait 1");
         Assert.Equal("Levels Menu", PlayerLoop.sceneName);
         Assert.Equal(2, PlayerPrefs.GetInt("levelReached"));
+        Assert.Equal(1, PlayerPrefs.GetInt("last level played"));
         Assert.Equal(100 + 3 * 25 + 40, PlayerPrefs.GetInt("Money"));
     }
 
@@ -230,9 +231,12 @@ public class LevelTests : GameTest
                 Run("wait 0.2");
                 Assert.Equal(wave, Enemies().Count);
             }
+            Get<LevelManager>("Level Manager").currentMoneyHave = 35;
+            int money = PlayerPrefs.GetInt("Money");
             Run("wait 30");
             Assert.Equal("Levels Menu", PlayerLoop.sceneName);
             Assert.Equal(reached, PlayerPrefs.GetInt("levelReached"));
+            Assert.Equal((money + 35, scene == "Level 2" ? 2 : 3), (PlayerPrefs.GetInt("Money"), PlayerPrefs.GetInt("last level played")));
         }
     }
 }
