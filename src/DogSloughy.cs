@@ -180,6 +180,7 @@ public class DogSloughy : MonoBehaviour
                 animator.SetBool("Player Alive", false);
 
                 animator.SetBool("Attack_1", false);
+                animator.SetBool("Attack_2", false);
 
             }
 

@@ -35,9 +35,8 @@ public class EnemyPartClaw : MonoBehaviour
         // 30.
         damageAmount *= damageMult;
 
-        enemyHealth.TakeDamage(damageAmount,hitPoint);
-
         // The health head-shot flag follows the latest hit, so a body shot clears it.
+        // It is set before the damage, which picks the head or body sound from it.
         if (isHead)
         {
             zombeiClaw.headShot = true;
@@ -45,5 +44,7 @@ public class EnemyPartClaw : MonoBehaviour
         }
         else
             enemyHealth.headShot = false;
+
+        enemyHealth.TakeDamage(damageAmount,hitPoint);
     }
 }

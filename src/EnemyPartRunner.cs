@@ -34,9 +34,8 @@ public class EnemyPartRunner : MonoBehaviour
         // 30.
         damageAmount *= damageMult;
 
-        enemyHealth.TakeDamage(damageAmount,hitPoint);
-
         // The health head-shot flag follows the latest hit, so a body shot clears it.
+        // It is set before the damage, which picks the head or body sound from it.
         if (isHead)
         {
             zombieRunner.headShot = true;
@@ -44,5 +43,7 @@ public class EnemyPartRunner : MonoBehaviour
         }
         else
             enemyHealth.headShot = false;
+
+        enemyHealth.TakeDamage(damageAmount,hitPoint);
     }
 }

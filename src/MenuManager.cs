@@ -85,6 +85,11 @@ public class MenuManager : MonoBehaviour
         // Puts progress back to level 1 and money back to 0.
         PlayerPrefs.SetInt("levelReached", 1);
         PlayerPrefs.SetInt("Money", 0);
+
+        // A shop in this scene holds its coins in memory and would write them back on a purchase.
+        GameObject playerManagerGameObject = GameObject.Find("Player Manager");
+        if (playerManagerGameObject != null)
+            playerManagerGameObject.GetComponent<PlayerManager>().currentMoney = 0;
     }
     public void Quit()
     {

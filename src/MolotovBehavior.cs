@@ -36,6 +36,11 @@ public class MolotovBehavior : MonoBehaviour
 	}
 
 	void OnTriggerEnter(Collider other) {
+		// A second contact before the deferred destroy lands explodes nothing more.
+		if (hasExplode) {
+			return;
+		}
+
 		// Any trigger contact sets everything inside the radius burning, whatever was hit.
 		Collider[] colliders = Physics.OverlapSphere(this.transform.position,molotovRadius);
 		foreach (Collider collider_ in colliders) {

@@ -902,9 +902,8 @@ public class PlayerManager : MonoBehaviour
 
 
     /// <summary>
-    /// Writes every save key back to its starting value, including the level progress. The fields
-    /// of this object keep their current values until the next Awake reads the keys again, so the
-    /// open shop still shows the old stats and coins.
+    /// Writes every save key back to its starting value, including the level progress, then reads
+    /// the keys again, so the open shop shows and spends the reset stats and coins.
     /// </summary>
     public void RestGameSave()
     {
@@ -922,5 +921,8 @@ public class PlayerManager : MonoBehaviour
         PlayerPrefs.SetFloat("maxHealth", 100f);
         PlayerPrefs.SetFloat("maxVestHealth", 100f);
         PlayerPrefs.SetFloat("currentVestHealth", 0);
+
+        Awake();
+        Start();
     }
 }

@@ -195,6 +195,7 @@ public class ZombieClaw : MonoBehaviour
 
                 animator.SetBool("Player Alive", false);
                 animator.SetBool("Attack_1", false);
+                animator.SetBool("Attack_2", false);
                 
                 
 

@@ -188,6 +188,7 @@ public class ZombieRunner : MonoBehaviour
 
                 animator.SetBool("Player Alive", false);
                 animator.SetBool("Attack_1", false);
+                animator.SetBool("Attack_2", false);
                 
                 
 

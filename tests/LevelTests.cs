@@ -87,6 +87,20 @@ public class LevelTests : GameTest
         Assert.NotNull(GameObject.Find("Bullet Hole(Clone)"));
         Run("wait 5.1");
         Assert.Null(GameObject.Find("Bullet Hole(Clone)"));
+
+        foreach (var zombie in new[] { "weakZombie_A", "weakZombie_B" })
+        {
+            Load("Level 3");
+            var prefab = (GameObject)Field(Get<LevelManager_3>("Level Manager"), zombie);
+            Load("Scene_05");
+            GameObject.Find("Zombie Spawner").SetActive(false);
+            UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, 40), Quaternion.identity).GetComponent<EnemyHealth>().currentHealth = 1000;
+            Run("wait 1", "press \"Cross Hair\" ShootButton");
+            Assert.NotNull(GameObject.Find("headShot_SFX(Clone)"));
+            Run("wait 1.1", "drag 1500 500 0 -10", "press \"Cross Hair\" ShootButton");
+            Assert.Null(GameObject.Find("headShot_SFX(Clone)"));
+            Assert.NotNull(GameObject.Find("bodyShot_SFX(Clone)"));
+        }
     }
 
     [Fact]

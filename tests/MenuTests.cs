@@ -122,16 +122,16 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("levelReached", 3);
         OpenShop(10000);
         Run("press \"Player Manager\" Purchase_FirePower", "press \"Player Manager\" Purchase_Vest",
-            "press \"Player Manager\" Purchase_RateOfFire", "press \"Player Manager\" RestGameSave");
+            "press \"Player Manager\" Purchase_RateOfFire", "press \"Player Manager\" RestGameSave", "press \"Player Manager\" Purchase_FirePower");
         Assert.Equal(1, PlayerPrefs.GetInt("levelReached"));
         Assert.Equal(0, PlayerPrefs.GetInt("Money"));
         Load("Levels Menu");
         var shop = Get<PlayerManager>("Player Manager");
         Assert.Equal((50, 0.8f, 0f, 7), (shop.shootPower, shop.rateOfFire, shop.currentVestHealth, shop.maxAmmo));
 
-        PlayerPrefs.SetInt("Money", 70);
         PlayerPrefs.SetInt("levelReached", 3);
-        Run("press \"Menu Manager\" RestGameSave");
+        OpenShop(170);
+        Run("press \"Menu Manager\" RestGameSave", "press \"Player Manager\" Purchase_FirePower");
         Assert.Equal((1, 0), (PlayerPrefs.GetInt("levelReached"), PlayerPrefs.GetInt("Money")));
         Load("Levels Menu");
         Run("wait 0.1");
