@@ -88,10 +88,10 @@ public class LevelTests : GameTest
         Run("wait 5.1");
         Assert.Null(GameObject.Find("Bullet Hole(Clone)"));
 
-        foreach (var zombie in new[] { "weakZombie_A", "weakZombie_B" })
+        Load("Level 3");
+        var level3 = Get<LevelManager_3>("Level Manager");
+        foreach (var prefab in new[] { level3.weakZombie_A, level3.weakZombie_B })
         {
-            Load("Level 3");
-            var prefab = (GameObject)Field(Get<LevelManager_3>("Level Manager"), zombie);
             Load("Scene_05");
             GameObject.Find("Zombie Spawner").SetActive(false);
             UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, 40), Quaternion.identity).GetComponent<EnemyHealth>().currentHealth = 1000;
