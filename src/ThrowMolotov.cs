@@ -39,10 +39,10 @@ public class ThrowMolotov : MonoBehaviour
             // is facing.
             GameObject molotovClone = Instantiate(molotovPref, new Vector3(leftHand.transform.position.x, leftHand.transform.position.y, leftHand.transform.position.z), Quaternion.Euler(28, 150, 29));
             {
-                Rigidbody thobam = molotovClone.GetComponent<Rigidbody>();
+                Rigidbody molotovRigidbody = molotovClone.GetComponent<Rigidbody>();
                 // Applies a single push of 4000 along the hand's forward direction, so the prefab
                 // must carry a Rigidbody.
-                thobam.AddForce(leftHand.transform.forward * 4000);
+                molotovRigidbody.AddForce(leftHand.transform.forward * 4000);
                 molotovCurrentNumber--;
                 MolotovCounter();
             }
