@@ -219,7 +219,7 @@ public class CrossHair : MonoBehaviour
                             }
                             else
                             {
-                                GameObject particle = Instantiate(bulletHole, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
+                                Instantiate(bulletHole, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
                             }
 
                             canShoot = false;

@@ -21,10 +21,8 @@ public class HandRotate : MonoBehaviour {
 
 		
 
-		Vector3 pos = muzzleGameObject.transform.position;
-		
 		// A yellow muzzle-to-target line, visible only in the Scene view.
-		Debug.DrawLine(new Vector3(pos.x,muzzleGameObject.transform.position.y,muzzleGameObject.transform.position.z),targetTransform.position,Color.yellow );
+		Debug.DrawLine(muzzleGameObject.transform.position,targetTransform.position,Color.yellow );
 
 
 

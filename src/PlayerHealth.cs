@@ -76,6 +76,6 @@ public class PlayerHealth : MonoBehaviour
 		    vestHealthNormailze = 0;
 	    }
 	    
-	    vestHealthText.GetComponent<Text>().text = vestHealthNormailze + " %".ToString();
+	    vestHealthText.GetComponent<Text>().text = vestHealthNormailze + " %";
     }
 }

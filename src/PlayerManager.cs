@@ -164,7 +164,7 @@ public class PlayerManager : MonoBehaviour
 
         if (vestCost_text == null)
         { return; }
-        vestCost_text.GetComponent<Text>().text = (vestCost).ToString();
+        vestCost_text.GetComponent<Text>().text = vestCost.ToString();
 
 
 
