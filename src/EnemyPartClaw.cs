@@ -7,7 +7,7 @@ public class EnemyPartClaw : MonoBehaviour
 {
     public GameObject enemyBody;
     private EnemyHealth enemyHealth;
-    private ZombieClaw zombeiClaw;
+    private ZombieClaw zombieClaw;
 
     public float damageMult;
 
@@ -19,7 +19,7 @@ public class EnemyPartClaw : MonoBehaviour
     void Start()
     {
         enemyHealth = enemyBody.GetComponent<EnemyHealth>();
-        zombeiClaw = enemyBody.GetComponent<ZombieClaw>();
+        zombieClaw = enemyBody.GetComponent<ZombieClaw>();
     }
 
     // Update is called once per frame
@@ -39,7 +39,7 @@ public class EnemyPartClaw : MonoBehaviour
         // It is set before the damage, which picks the head or body sound from it.
         if (isHead)
         {
-            zombeiClaw.headShot = true;
+            zombieClaw.headShot = true;
             enemyHealth.headShot = true;
         }
         else

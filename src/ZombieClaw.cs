@@ -207,9 +207,9 @@ public class ZombieClaw : MonoBehaviour
 
             // Run speed comes from the animator state, so the agent only moves while the Run state
             // is active.
-            AnimatorStateInfo walkStateInfo = animator.GetCurrentAnimatorStateInfo(0);
+            AnimatorStateInfo runStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 
-            if (walkStateInfo.IsName("Run")) {
+            if (runStateInfo.IsName("Run")) {
                 nav.speed = runSpeed;
             }
 
